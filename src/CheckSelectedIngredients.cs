@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+
+/// <summary>
+/// Compares the toggled ingredients against one fixed answer; indices come from tag-search order.
+/// </summary>
+public class CheckSelectedIngredients : MonoBehaviour
+{
+    public List<string> selectedIngredients = new List<string>();
+
+    public Button confirmButton;
+
+    private List<GameObject> availableIngredients;
+
+    public TextMeshProUGUI finalText;
+    void Start()
+    {
+
+        // FindGameObjectsWithTag gives no guaranteed order, so index i is not tied to a particular
+        // toggle in the scene layout.
+        availableIngredients = new List<GameObject>(GameObject.FindGameObjectsWithTag("Ingredient"));
+        Toggle[] arr = new Toggle[availableIngredients.Count];
+
+        for (int i = 0; i < availableIngredients.Count; i++)
+        {
+            // Captures a per-iteration copy so each listener gets its own index rather than the
+            // shared loop variable.
+            int copyIndex = i;
+            arr[i] = availableIngredients[i].GetComponent<Toggle>();
+            arr[i].onValueChanged.AddListener((value) => { ManageIngredientSelection(copyIndex); });
+
+        }
+        confirmButton.onClick.AddListener(CheckIngredientsSelection);
+    }
+    void ManageIngredientSelection(int index)
+    {
+        Toggle[] arr = new Toggle[availableIngredients.Count];
+        arr[index] = availableIngredients[index].GetComponent<Toggle>();
+
+        if (arr[index].isOn)
+        {
+            String strIndex = index.ToString();
+            // Stored as strings so the check below can match them against the literal indices; a
+            // toggle turning on twice adds a duplicate.
+            selectedIngredients.Add(strIndex);
+        }
+        else if (!arr[index].isOn)
+        {
+            String strIndex = index.ToString();
+            selectedIngredients.Remove(strIndex);
+        }
+    }
+
+
+
+    void CheckIngredientsSelection()
+    {
+
+        // Wins only when 3, 4 and 5 are all selected and 0, 1 and 2 are not; any other index is
+        // ignored.
+        if (selectedIngredients.IndexOf("3") > -1 && selectedIngredients.IndexOf("4") > -1 && selectedIngredients.IndexOf("5") > -1 && selectedIngredients.IndexOf("2") < 0 && selectedIngredients.IndexOf("0") < 0 && selectedIngredients.IndexOf("1") < 0)
+        {
+            finalText.text = "Correct! Game ends here, thanks for enduring <3";
+        }
+        else
+        {
+            finalText.text = "Wrong :( The prototype has no GAME OVER, so you can try again";
+        }
+
+
+
+
+    }
+}
