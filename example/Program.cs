@@ -51,6 +51,7 @@ public class Room
         {
             var ingredient = Child(fridgePanel);
             ingredient.tag = "Ingredient";
+            ingredient.name = "Ingredient 0" + (i + 1);
             toggles[i] = ingredient.AddComponent<Toggle>();
         }
         confirm = check.confirmButton = Child(fridgePanel).AddComponent<Button>();

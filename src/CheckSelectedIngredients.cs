@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using TMPro;
 
 /// <summary>
-/// Compares the toggled ingredients against one fixed answer; indices come from tag-search order.
+/// Compares the toggled ingredients against one fixed answer; indices follow the toggles' names.
 /// </summary>
 public class CheckSelectedIngredients : MonoBehaviour
 {
@@ -19,9 +19,10 @@ public class CheckSelectedIngredients : MonoBehaviour
     void Start()
     {
 
-        // FindGameObjectsWithTag gives no guaranteed order, so index i is not tied to a particular
-        // toggle in the scene layout.
+        // FindGameObjectsWithTag gives no guaranteed order, so the toggles are sorted by name to tie
+        // index i to one toggle.
         availableIngredients = new List<GameObject>(GameObject.FindGameObjectsWithTag("Ingredient"));
+        availableIngredients.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
         Toggle[] arr = new Toggle[availableIngredients.Count];
 
         for (int i = 0; i < availableIngredients.Count; i++)

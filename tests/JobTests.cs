@@ -99,5 +99,17 @@ public class JobTests
         room.Run("toggle 1");
         room.Run("confirm");
         Assert.StartsWith("Correct!", room.resultText.text);
+
+        // The tag search finds the toggles in another order than their names.
+        room = Play();
+        for (int i = 0; i < room.toggles.Length; i++)
+        {
+            room.toggles[i].gameObject.name = "Ingredient 0" + (6 - i);
+        }
+        foreach (var command in new[] { "w 1", "wait 0.1", "e", "toggle 1", "toggle 2", "toggle 3", "confirm" })
+        {
+            room.Run(command);
+        }
+        Assert.StartsWith("Correct!", room.resultText.text);
     }
 }

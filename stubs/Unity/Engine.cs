@@ -44,6 +44,7 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         private bool active = true;
+        public string name = "New Game Object";
         public string tag = "Untagged";
         public Transform transform;
 
