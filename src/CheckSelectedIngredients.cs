@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -23,35 +22,31 @@ public class CheckSelectedIngredients : MonoBehaviour
         // index i to one toggle.
         availableIngredients = new List<GameObject>(GameObject.FindGameObjectsWithTag("Ingredient"));
         availableIngredients.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
-        Toggle[] arr = new Toggle[availableIngredients.Count];
 
         for (int i = 0; i < availableIngredients.Count; i++)
         {
             // Captures a per-iteration copy so each listener gets its own index rather than the
             // shared loop variable.
             int copyIndex = i;
-            arr[i] = availableIngredients[i].GetComponent<Toggle>();
-            arr[i].onValueChanged.AddListener((value) => { ManageIngredientSelection(copyIndex); });
+            Toggle toggle = availableIngredients[i].GetComponent<Toggle>();
+            toggle.onValueChanged.AddListener((value) => { ManageIngredientSelection(copyIndex); });
 
         }
         confirmButton.onClick.AddListener(CheckIngredientsSelection);
     }
     void ManageIngredientSelection(int index)
     {
-        Toggle[] arr = new Toggle[availableIngredients.Count];
-        arr[index] = availableIngredients[index].GetComponent<Toggle>();
+        Toggle toggle = availableIngredients[index].GetComponent<Toggle>();
 
-        if (arr[index].isOn)
+        if (toggle.isOn)
         {
-            String strIndex = index.ToString();
             // Stored as strings so the check below can match them against the literal indices; a
             // toggle turning on twice adds a duplicate.
-            selectedIngredients.Add(strIndex);
+            selectedIngredients.Add(index.ToString());
         }
-        else if (!arr[index].isOn)
+        else if (!toggle.isOn)
         {
-            String strIndex = index.ToString();
-            selectedIngredients.Remove(strIndex);
+            selectedIngredients.Remove(index.ToString());
         }
     }
 
